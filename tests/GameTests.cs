@@ -97,4 +97,59 @@ public class GameTests
 		});
 		Assert.Empty(game.htControls);
 	}
+
+	[Fact]
+	public void AMovePassesTheTurnAndATakenCellChangesNothing()
+	{
+		Run(delegate
+		{
+			bool wolf = Shown("__main_image19");
+			Color piece = Picture(wolf ? "__main_image16" : "__main_image15");
+			Color other = Picture(wolf ? "__main_image15" : "__main_image16");
+			Play(6);
+			Assert.Equal(piece, Picture("__main_image6"));
+			Assert.Equal(other, Picture("__main_image3"));
+			Assert.Equal(!wolf, Shown("__main_image19"));
+			Assert.Equal(wolf, Shown("__main_image20"));
+			Play(6);
+			Assert.Equal(piece, Picture("__main_image6"));
+			Assert.Equal(other, Picture("__main_image3"));
+			Assert.Equal(!wolf, Shown("__main_image19"));
+		});
+	}
+
+	[Fact]
+	public void ThreeInARowWinsScoresAndLocksTheBoard()
+	{
+		Run(delegate
+		{
+			bool wolf = Shown("__main_image19");
+			Play(6, 9, 7, 10, 8);
+			Assert.Equal(new[] { wolf ? "Win!: Wolf ate the Sheep!!!" : "Win!: Sheep escaped and its safe now!!!" }, messages);
+			Assert.Equal(wolf ? "= 1" : "= 0", Text("__main_label2"));
+			Assert.Equal(wolf ? "= 0" : "= 1", Text("__main_label1"));
+			Assert.Equal(wolf, Shown("__main_image19"));
+			Play(14);
+			Assert.Equal(Picture("__main_image17"), Picture("__main_image14"));
+			Assert.Single(messages);
+		});
+	}
+
+	[Fact]
+	public void EachOfTheEightLinesWinsOnItsThirdPiece()
+	{
+		int[][] lines = { new[] { 6, 7, 8 }, new[] { 9, 10, 11 }, new[] { 12, 13, 14 }, new[] { 6, 9, 12 },
+			new[] { 7, 10, 13 }, new[] { 8, 11, 14 }, new[] { 6, 10, 14 }, new[] { 12, 10, 8 } };
+		Run(delegate
+		{
+			for (int i = 0; i < lines.Length; i++) {
+				int[] others = Enumerable.Range(6, 9).Except(lines[i]).ToArray();
+				Click("__main_menu1");
+				Play(lines[i][0], others[0], lines[i][1], others[1]);
+				Assert.Equal(i, messages.Count);
+				Play(lines[i][2]);
+				Assert.Equal(i + 1, messages.Count);
+			}
+		});
+	}
 }
