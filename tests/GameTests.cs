@@ -152,4 +152,69 @@ public class GameTests
 			}
 		});
 	}
+
+	[Fact]
+	public void AboutShowsTheCopyrightAndAClickClosesTheSplash()
+	{
+		Run(delegate
+		{
+			Click("__main_menu3");
+			Assert.Equal(new[] { "About: Copyright by DordeZo\n\r\n\rhttp://dadisppc.example" }, messages);
+			Click("__main_image18");
+			Assert.False(Shown("__main_form2"));
+			Assert.True(Shown("__main_form1"));
+		});
+	}
+
+	[Fact]
+	public void RestartEmptiesTheBoardShowsTheSplashAgainAndKeepsTheScores()
+	{
+		Run(delegate
+		{
+			Click("__main_image18");
+			bool wolf = Shown("__main_image19");
+			Play(6, 9, 7, 10, 8);
+			Click("__main_menu1");
+			Color empty = Picture("__main_image17");
+			for (int cell = 6; cell <= 14; cell++)
+				Assert.Equal(empty, Picture("__main_image" + cell));
+			Assert.NotEqual(Shown("__main_image19"), Shown("__main_image20"));
+			Assert.True(Shown("__main_form2"));
+			Assert.Equal(wolf ? "= 1" : "= 0", Text("__main_label2"));
+			Assert.Equal(wolf ? "= 0" : "= 1", Text("__main_label1"));
+			Play(6);
+			Assert.NotEqual(empty, Picture("__main_image6"));
+			Assert.Single(messages);
+		});
+	}
+
+	[Fact]
+	public void ExitEndsTheProgram()
+	{
+		Run(delegate
+		{
+			Click("__main_menu2");
+			Assert.True(game.quitFlag);
+			Assert.Empty(game.htControls);
+		});
+	}
+
+	[Fact]
+	public void AnErrorAsksToContinueAndNoEndsTheProgram()
+	{
+		answers.Enqueue(DialogResult.Yes);
+		answers.Enqueue(DialogResult.No);
+		Run(delegate
+		{
+			b4p.del2 play = (b4p.del2)game.htSubs["__main_play"];
+			play("4", "1");
+			Assert.StartsWith("Basic4ppc: An error occurred on sub __main_play.", messages[0]);
+			Assert.EndsWith("Continue?", messages[0]);
+			Assert.True(Shown("__main_form1"));
+			play("4", "1");
+			Assert.Equal(2, messages.Count);
+			Assert.True(game.quitFlag);
+			Assert.Empty(game.htControls);
+		});
+	}
 }
