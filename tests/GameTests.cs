@@ -11,7 +11,7 @@ using Xunit;
 using Timer = System.Windows.Forms.Timer;
 
 // Starts the game through its own constructor, plays it through the click wiring of its
-// controls once its windows are up, and answers its message boxes.
+// controls once its windows are up, and answers its message boxes (Mono's MessageBox form).
 public class GameTests
 {
 	b4p game;
